@@ -63,7 +63,7 @@ public class ChromaControl : MonoBehaviour
 
     public bool InitOnStart;
     /// <summary>
-    /// Static and never set to true here, so Using returns false until something else enables it.
+    /// Static; Start sets it when InitOnStart is on, and Using clears it when a check fails.
     /// </summary>
     static bool UsingChroma;
     #endregion
@@ -142,6 +142,16 @@ public class ChromaControl : MonoBehaviour
     #endregion
 
     #region MonoBehaviour Functions
+    void Start()
+    {
+        if (InitOnStart)
+        {
+            UsingChroma = true;
+            InitializeChromaPlease();
+            Initialize();
+        }
+    }
+
     /// <summary>
     /// Converts the inspector colours into SDK colours once; GetBaseTheme and GetBaseColore return
     /// stale or default values until this runs.

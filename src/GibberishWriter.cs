@@ -33,7 +33,7 @@ public class GibberishWriter : MonoBehaviour
 
 		for (i = 0; i < msg.Length; i++)
 		{
-			textComp.text = msg.Substring(0, i);
+			textComp.text = msg.Substring(0, i + 1);
 
 			// Each character waits a random 0.01 to 0.2 seconds, overwriting the typeDelay field.
 			typeDelay = Random.Range(0.01f, 0.2f);
