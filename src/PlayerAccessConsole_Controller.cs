@@ -150,6 +150,8 @@ public class PlayerAccessConsole_Controller : MonoBehaviour
 					{
 						screenLight.intensity = targetIntensity;
 						screenLight.color = targetColor;
+						// Like the colour, the finished intensity starts the next fade.
+						currentIntensity = targetIntensity;
 
 					}
 
