@@ -57,7 +57,6 @@ namespace UnityEngine
 				AddComponent(t);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -116,7 +115,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
 		/// <summary>Calls the method of that name, public or private, on each MonoBehaviour here.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -221,9 +219,6 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 			if (!gameObject.destroyed) gameObject.Refresh();
 		}
-
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 position
 		{

@@ -2,6 +2,7 @@
 // rendering side. Nothing is drawn; the values the scripts set are kept and readable.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -11,7 +12,7 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return (Camera)EngineLoop.objects.Find(g => g.GetComponent<Camera>() && g.GetComponent<Camera>().isActiveAndEnabled)?.GetComponent<Camera>(); }
+			get { return EngineLoop.objects.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.isActiveAndEnabled); }
 		}
 
 		// A perspective view from the camera's position along +z, with the screen's aspect.
@@ -150,11 +151,6 @@ namespace UnityEngine
 	public enum HideFlags
 	{
 		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
 		DontUnloadUnusedAsset = 32,
 		HideAndDontSave = 61,
 	}

@@ -33,17 +33,16 @@ namespace UnityEngine
 	/// <summary>Keys by name ("Space", "W", "Mouse0"); a press or release is seen in the frame it happens.</summary>
 	public static class Input
 	{
-		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		static readonly HashSet<string> held = new HashSet<string>(), up = new HashSet<string>();
 		public static Vector3 mousePosition { get; set; }
 
 		public static bool GetKey(string name) { return held.Contains(name); }
-		public static bool GetKeyDown(string name) { return down.Contains(name); }
 		public static bool GetKeyUp(string name) { return up.Contains(name); }
 
-		public static void PressKey(string name) { if (held.Add(name)) down.Add(name); }
+		public static void PressKey(string name) { held.Add(name); }
 		public static void ReleaseKey(string name) { if (held.Remove(name)) up.Add(name); }
 
-		internal static void EndFrame() { down.Clear(); up.Clear(); }
+		internal static void EndFrame() { up.Clear(); }
 		internal static void Reset() { held.Clear(); EndFrame(); mousePosition = new Vector3(); }
 	}
 
