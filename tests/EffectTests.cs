@@ -276,6 +276,7 @@ public class EffectTests : SceneTest
 		pac.gameObject.SendMessage("SM_ShutdownScreen");
 		Run(1f, dt);
 		Assert.Equal(Color.black, TintNow);
+		Assert.Equal("Closing", pac.anim.playing);
 		Assert.False(pac.enabled);
 		Assert.True(lamp.gameObject == null);
 		Assert.Equal(!dropMarker, (bool)marker);

@@ -3,7 +3,6 @@ namespace Tobii.Gaming
 {
 	public enum UserPresence
 	{
-		Unknown,
 		Present,
 		NotPresent,
 	}
