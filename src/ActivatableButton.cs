@@ -112,10 +112,10 @@ public class ActivatableButton : MonoBehaviour
 	{
 		if(this.callClick)
 		{
-			if(this.button)
+			if(this.button && this.button.interactable)
 			{
-				// onClick is invoked directly, so it still fires when the button is not
-				// interactable.
+				// onClick is invoked directly, so the button's interactable flag is checked
+				// here.
 				this.button.onClick.Invoke();
 			}
 			if(this.trigger)
@@ -154,13 +154,11 @@ public class ActivatableButton : MonoBehaviour
 		//if this relies on button down to be accessed...
 		if(this.onlyShowWhenKeyIsDown)
 		{
-			//not pressed, exit
-			if(!cInput.GetKey("EyeX"))
+			//not pressed and not just released, exit
+			if(!cInput.GetKey("EyeX") && !cInput.GetKeyUp("EyeX"))
 			{
 				return;
 			}
-			// GetKeyUp can only be seen while GetKey is still true that frame. Otherwise the check
-			// above has already returned.
 			if(cInput.GetKeyUp("EyeX"))
 			{
 				//key is up, and every thing else has passed.
@@ -261,7 +259,6 @@ public class ActivatableButton : MonoBehaviour
 						}
 						else
 						{
-							this.isBeingLookedAt = true;
 							this.GainFocus();
 						}
 					}
@@ -336,7 +333,6 @@ public class ActivatableButton : MonoBehaviour
 						}
 						else
 						{
-							this.isBeingLookedAt = true;
 							this.GainFocus();
 						}
 					}
@@ -410,7 +406,6 @@ public class ActivatableButton : MonoBehaviour
 						}
 						else
 						{
-							this.isBeingLookedAt = true;
 							this.GainFocus();
 						}
 					}

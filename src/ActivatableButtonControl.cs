@@ -85,8 +85,8 @@ public class ActivatableButtonControl : MonoBehaviour
 	{
 		if(this.clearFocusOnDisable && target)
 		{
-			// The target is not nulled here, so HasTarget stays true after a disable.
 			target.LoseFocus();
+			target = null;
 		}
 	}
 	
@@ -101,8 +101,8 @@ public class ActivatableButtonControl : MonoBehaviour
 	
 	public void NewTarget(ActivatableButton newTarget)
 	{
-		// Unlike the per-button check, this applies to every control, not only combat ones.
-		if(PlayerPrefs.HasKey("PREF_EYEX_combat") && PlayerPrefs.GetInt("PREF_EYEX_combat") != 1)
+		// Like the per-button check, this applies to combat controls only.
+		if(isCombat && PlayerPrefs.HasKey("PREF_EYEX_combat") && PlayerPrefs.GetInt("PREF_EYEX_combat") != 1)
 		{
 			return;
 		}

@@ -153,17 +153,70 @@ public class EyeTrackingTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(true, 0, false)]
-	[InlineData(true, 1, true)]
-	[InlineData(true, -1, true)]
-	[InlineData(false, 0, true)]
-	public void CombatPreferenceZeroBlocksCombatButtonFocus(bool combatButton, int pref, bool usable)
+	[InlineData("etgw", true, 0, false)]
+	[InlineData("gazeAware", true, 0, false)]
+	[InlineData("cleanUi", true, 0, false)]
+	[InlineData("gazeAware", true, 1, true)]
+	[InlineData("gazeAware", true, -1, true)]
+	[InlineData("gazeAware", false, 0, true)]
+	public void CombatPreferenceZeroBlocksCombatButtonFocusAndClick(string source, bool combatButton, int pref, bool usable)
 	{
 		if (pref >= 0) PlayerPrefs.SetInt("PREF_EYEX_combat", pref);
-		ActivatableButton b = GazeButton("gazeAware", c => c.combatButton = combatButton);
+		ActivatableButton b = GazeButton(source, c => c.combatButton = combatButton);
 		eyes.LookAt(centre, b.gameObject);
 		Run(0.5f);
 		Assert.Equal(usable, b.button.isPointerInside);
+		ReleaseEyeX();
+		Assert.Equal(usable ? 1 : 0, Clicks);
+	}
+
+	[Theory]
+	[InlineData(false, true)]
+	[InlineData(true, false)]
+	public void CombatPreferenceZeroBlocksOnlyCombatControls(bool isCombat, bool usable)
+	{
+		PlayerPrefs.SetInt("PREF_EYEX_combat", 0);
+		ActivatableButtonControl menu = Add<ActivatableButtonControl>(new GameObject("Menu"), c => c.isCombat = isCombat);
+		ActivatableButton b = GazeButton("gazeAware");
+		b.transform.SetParent(menu.transform);
+		Run(0.05f, 0.05f, menu.gameObject);
+		eyes.LookAt(centre, b.gameObject);
+		Run(0.5f);
+		Assert.Equal(usable, b.button.isPointerInside);
+	}
+
+	[Fact]
+	public void NonInteractableButtonIsNotClicked()
+	{
+		ActivatableButton b = GazeButton("etgw", c => c.button.interactable = false);
+		eyes.LookAt(centre, b.gameObject);
+		Run(0.5f);
+		ReleaseEyeX();
+		Assert.Equal(0, Clicks);
+	}
+
+	[Fact]
+	public void KeyHeldButtonFocusesOnlyWhileEyeXIsHeldAndAgainAfterItsControlIsReEnabled()
+	{
+		ActivatableButtonControl menu = Add<ActivatableButtonControl>(new GameObject("Menu"));
+		ActivatableButton b = GazeButton("gazeAware", c => c.onlyShowWhenKeyIsDown = true);
+		b.transform.SetParent(menu.transform);
+		Run(0.05f, 0.05f, menu.gameObject);
+		eyes.LookAt(centre, b.gameObject);
+		Run(0.5f);
+		Assert.False(b.button.isPointerInside);
+		Input.PressKey("Space");
+		Run(0.5f);
+		Assert.True(b.button.isPointerInside);
+		Input.ReleaseKey("Space");
+		Run(0.1f);
+		Assert.False(b.button.isPointerInside);
+		Input.PressKey("Space");
+		Run(0.5f);
+		menu.gameObject.SetActive(false);
+		menu.gameObject.SetActive(true);
+		Run(0.5f);
+		Assert.True(b.button.isPointerInside);
 	}
 
 	[Fact]

@@ -125,6 +125,7 @@ namespace UnityEngine.UI
 	public class Button : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 	{
 		public UnityEvent onClick = new UnityEvent();
+		public bool interactable = true;
 		/// <summary>The hover state that the pointer events keep.</summary>
 		public bool isPointerInside { get; private set; }
 		public void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; }
