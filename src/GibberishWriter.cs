@@ -64,10 +64,11 @@ public class GibberishWriter : MonoBehaviour
 
 
 	/// <summary>
-	/// Stops any erase in progress and starts typing again after startDelay.
+	/// Stops any typing or erase in progress and starts typing again after startDelay.
 	/// </summary>
 	public void TriggerGibberish()
 	{
+		StopCoroutine("TypeIn");
 		StopCoroutine("TypeOff");
 		StartCoroutine("TypeIn");
 	}

@@ -17,8 +17,8 @@ public class cInputStart : MonoBehaviour
         cInput.SetKey("MoveBack", "S", "DownArrow");
         cInput.SetKey("TurnLeft", "A", "LeftArrow");
         cInput.SetKey("TurnRight", "D", "RightArrow");
-        cInput.SetKey("StrafeLeft", "Q", "UpArrow");
-        cInput.SetKey("StrafeRight", "E", "DownArrow");
+        cInput.SetKey("StrafeLeft", "Q");
+        cInput.SetKey("StrafeRight", "E");
         cInput.SetKey("Wait", "P");
         cInput.SetKey("CharacterMenu", "C");
         cInput.SetKey("Center Camera", "Z");
