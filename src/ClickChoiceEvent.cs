@@ -15,7 +15,7 @@ public class ClickChoiceEvent : MonoBehaviour
         {
             // Sends id to the parent so one handler there can tell sibling choices apart; no error
             // is raised when nothing on the parent handles SM_Choice.
-            transform.parent.transform.gameObject.SendMessage( "SM_Choice", id, SendMessageOptions.DontRequireReceiver );
+            transform.parent.gameObject.SendMessage( "SM_Choice", id, SendMessageOptions.DontRequireReceiver );
         }
     }	
 }

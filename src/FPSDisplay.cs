@@ -40,7 +40,7 @@ public class FPSDisplay : MonoBehaviour
 		string text = string.Format("{0:0.0} ms ({1:0.} fps)", ms, fps);
 		if (t)
 		{
-			t.text = string.Format ("{0:0.0} ms ({1:0.} fps)", ms, fps);
+			t.text = text;
 		}
 			GUI.Label(rect, text, style);
 		

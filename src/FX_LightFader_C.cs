@@ -61,8 +61,7 @@ public class FX_LightFader_C : MonoBehaviour
 
 				// With fadeTime 2, lerp reaches 1 after two seconds of frames.
 				lerp += Time.deltaTime/fadeTime;
-				var newIntensity = Mathf.Lerp(startIntensity, targetIntensity, lerp);
-				myLight.intensity = newIntensity;
+				myLight.intensity = Mathf.Lerp(startIntensity, targetIntensity, lerp);
 			
 				if (lerp >= 1)
 				{

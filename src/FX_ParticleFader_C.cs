@@ -62,8 +62,7 @@ public class FX_ParticleFader_C : MonoBehaviour
 				// With fadeTime 1, the emission rate falls linearly from its start value to zero
 				// over one second.
 				lerp += Time.deltaTime/fadeTime;
-				var newIntensity = Mathf.Lerp(startIntensity, 0f, lerp);
-				myParticle.emissionRate = newIntensity;
+				myParticle.emissionRate = Mathf.Lerp(startIntensity, 0f, lerp);
 				
 				if (lerp >= 1)
 				{

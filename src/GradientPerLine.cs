@@ -38,8 +38,7 @@ public class GradientPerLine : BaseMeshEffect
 		List<UIVertex> vertices = new List<UIVertex>();
 		helper.GetUIVertexStream(vertices);
 
-		int count = 0;
-		count = vertices.Count;
+		int count = vertices.Count;
 		switch (GradientType)
 		{
 		case Type.Vertical:

@@ -33,11 +33,10 @@ public class MobHealthWidget : MonoBehaviour {
 	Vector2 GetPosition(Canvas canvas, RectTransform canvasRect, Camera camera, Vector3 position)
 	{
 		// Position of object in world space -> screen pos -> viewport pos
-		var vec = new Vector3(0,0,0);
 		// Added in world units before projecting, so the gap above the target scales with
 		// distance.
 		position.y += yOffset;
-		vec = camera.WorldToViewportPoint(position);
+		var vec = camera.WorldToViewportPoint(position);
 
 		// Calculate position considering our percentage, using our canvas size
 		// So if we are at 0.5 we are at half of our canvas width
