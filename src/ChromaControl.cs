@@ -282,25 +282,25 @@ public class ChromaControl : MonoBehaviour
     public IEnumerator Start_KeyColorToBlack(Key key, Color color, float time, float sustain)
     {
         Corale.Colore.Core.Color startColor = new Corale.Colore.Core.Color(color.r, color.g, color.b);
-        float sinValue = 0.0f;
+        float lerp = 0.0f;
 
         Chroma.Instance.Keyboard.SetKey(key, startColor, false);
 
         if (sustain > 0)
             yield return new WaitForSeconds(sustain);
 
-        while (sinValue < 1)
+        while (lerp < 1)
         {
             // Dividing by time means a time of zero gives infinity and the loop ends after one
             // frame; a negative time makes the value fall, so the loop never ends.
-            sinValue = sinValue + (Time.deltaTime / (time));
-            var tempColor = Color.Lerp(color, Color_BaseTheme, sinValue);
+            lerp = lerp + (Time.deltaTime / time);
+            var tempColor = Color.Lerp(color, Color_BaseTheme, lerp);
             var currentChromaColor = new Corale.Colore.Core.Color(tempColor.r, tempColor.g, tempColor.b);
             Chroma.Instance.Keyboard.SetKey(key, currentChromaColor, false);
             yield return null;
         }
 
-        if (sinValue >= 1)
+        if (lerp >= 1)
         {
             // The last lerp step can pass 1, so the exact theme colour is written, and listeners
             // get SM_ReleaseKey only after the key is back to the theme.
@@ -341,20 +341,20 @@ public class ChromaControl : MonoBehaviour
     public IEnumerator Start_AllColorToBlack(Color color, float time, float sustain)
     {
         Corale.Colore.Core.Color startColor = new Corale.Colore.Core.Color(color.r, color.g, color.b);
-        float sinValue = 0.0f;
+        float lerp = 0.0f;
 
         Chroma.Instance.SetAll(startColor);
 
         if(sustain > 0)
             yield return new WaitForSeconds(sustain);
 
-        while (sinValue < 1)
+        while (lerp < 1)
         {
-            //increment the sinValue over time
-            sinValue = sinValue + (Time.deltaTime / (time));
+            //increment the lerp over time
+            lerp = lerp + (Time.deltaTime / time);
 
             //calculate the temp color
-            var tempColor = Color.Lerp(color, Color_BaseTheme, sinValue);
+            var tempColor = Color.Lerp(color, Color_BaseTheme, lerp);
 
             //get the current chroma color
             var currentChromaColor = new Corale.Colore.Core.Color(tempColor.r, tempColor.g, tempColor.b);
@@ -367,7 +367,7 @@ public class ChromaControl : MonoBehaviour
             yield return null;
         }
 
-        if (sinValue >= 1)
+        if (lerp >= 1)
         {
             // Snaps every device to the exact theme colour after the lerp, in case the last step
             // overshot 1.

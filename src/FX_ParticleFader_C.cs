@@ -15,7 +15,7 @@ public class FX_ParticleFader_C : MonoBehaviour
 
 	public ParticleSystem myParticle;
 	float lerp;
-	float startIntensity;
+	float startRate;
 	bool halted;
 
 	public float fadeTime = 1f;
@@ -32,7 +32,7 @@ public class FX_ParticleFader_C : MonoBehaviour
 
 		if (myParticle)
 		{
-			startIntensity = myParticle.emissionRate;
+			startRate = myParticle.emissionRate;
 		}
 	}
 
@@ -62,7 +62,7 @@ public class FX_ParticleFader_C : MonoBehaviour
 				// With fadeTime 1, the emission rate falls linearly from its start value to zero
 				// over one second.
 				lerp += Time.deltaTime/fadeTime;
-				myParticle.emissionRate = Mathf.Lerp(startIntensity, 0f, lerp);
+				myParticle.emissionRate = Mathf.Lerp(startRate, 0f, lerp);
 				
 				if (lerp >= 1)
 				{
@@ -104,7 +104,7 @@ public class FX_ParticleFader_C : MonoBehaviour
 		{
 			// The starting rate is put back before deactivating, so a later OnEnable fades from
 			// full again.
-			myParticle.emissionRate = startIntensity;
+			myParticle.emissionRate = startRate;
 			this.gameObject.SetActive(false);
 		}
 	}

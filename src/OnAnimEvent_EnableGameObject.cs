@@ -19,11 +19,11 @@ public class OnAnimEvent_EnableGameObject : MonoBehaviour
 	{
 		if (phrase == triggerPhrase)
 		{
-			foreach (var q in gameObjects)
+			foreach (var go in gameObjects)
 			{
-				if (q)
+				if (go)
 				{
-					q.SetActive(true);
+					go.SetActive(true);
 				}
 			}
 		}

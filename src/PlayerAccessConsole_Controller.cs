@@ -67,11 +67,11 @@ public class PlayerAccessConsole_Controller : MonoBehaviour
 			{
 				initColor = questColor;
 
-				foreach(Light q in fadeLights)
+				foreach(Light light in fadeLights)
 				{
-					if (q)
+					if (light)
 					{
-						q.color = questColor;
+						light.color = questColor;
 					}
 				}
 
@@ -121,11 +121,11 @@ public class PlayerAccessConsole_Controller : MonoBehaviour
 				var lerpColor = Color.Lerp(currentColor, targetColor, screenLerp);
 				matInstance.SetColor("_TintColor", lerpColor);
 
-				foreach(Material mats in alsoMats)
+				foreach(Material mat in alsoMats)
 				{
-					if (mats)
+					if (mat)
 					{
-						mats.SetColor("_TintColor", lerpColor);
+						mat.SetColor("_TintColor", lerpColor);
 					}
 				}
 
@@ -307,11 +307,11 @@ public class PlayerAccessConsole_Controller : MonoBehaviour
 			}
 		}
 
-		foreach(Light q in fadeLights)
+		foreach(Light light in fadeLights)
 		{
-			if (q)
+			if (light)
 			{
-				q.gameObject.AddComponent<FX_LightFader_C>();
+				light.gameObject.AddComponent<FX_LightFader_C>();
 			}
 		}
 
@@ -336,11 +336,11 @@ public class PlayerAccessConsole_Controller : MonoBehaviour
 		}
 
 
-		foreach(Material mats in alsoMats)
+		foreach(Material mat in alsoMats)
 		{
-			if (mats)
+			if (mat)
 			{
-				DestroyImmediate(mats);
+				DestroyImmediate(mat);
 			}
 		}
 
